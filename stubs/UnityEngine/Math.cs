@@ -48,7 +48,7 @@ namespace UnityEngine {
 	public static class Random {
 		static System.Random random = new();
 		// Both ends can come up.
-		public static float Range(float min, float max) => min + (max - min) * random.Next(0x1000001) / 0x1000000f;
+		public static float Range(float min, float max) => min + (max - min) * random.Next(16777217) / 16777216f;
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
 
