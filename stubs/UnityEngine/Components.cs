@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, not the engine: the built-in components the scripts use. Nothing is drawn and
-// there is no physics: a collider is an axis-aligned box for triggers, a rigidbody only sets rotations.
+// Stand-in for the Unity engine: built-in components. Nothing is drawn; no physics: a collider is an axis-aligned
+// box for triggers.
 using System;
 using System.Linq;
 
@@ -12,8 +12,8 @@ namespace UnityEngine {
 			position += relativeTo == Space.Self ? rotation.Apply(translation) : translation;
 		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self) {
-			var turn = Quaternion.Euler(xAngle, yAngle, zAngle);
-			rotation = relativeTo == Space.Self ? rotation.Then(turn) : rotation.After(turn);
+			var turn = Quaternion.Euler(xAngle, yAngle, zAngle).q;
+			rotation = new(relativeTo == Space.Self ? rotation.q * turn : turn * rotation.q);
 		}
 	}
 
@@ -50,7 +50,7 @@ namespace UnityEngine {
 
 		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
-		// Orthographic: orthographicSize is half the screen's height in world units; y counts up from the bottom.
+		// Orthographic: orthographicSize is half the screen's height.
 		public Vector3 WorldToScreenPoint(Vector3 position) {
 			Vector3 v = transform.rotation.Undo(position - transform.position);
 			float pixels = Screen.height / (2 * orthographicSize);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, not the engine: the scene and its frame step, time, keys, quitting and the screen.
+// Stand-in for the Unity engine: the scene and its frame step, time, keys, quitting, the screen.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,7 @@ namespace UnityEngine {
 		static HashSet<MonoBehaviour> started = new();
 		static HashSet<(Collider, Collider)> touching = new();
 
-		// Takes an object out of the scene, to be instantiated later.
+		// A prefab is kept out of the scene.
 		public static GameObject Prefab(GameObject obj) {
 			objects.Remove(obj);
 			return obj;
@@ -30,7 +30,6 @@ namespace UnityEngine {
 				if (o is GameObject g && objects.Remove(g)) g.components.ForEach(c => c.gone = true);
 			}
 			doomed.Clear();
-			touching.RemoveWhere(p => p.Item1.gone || p.Item2.gone);
 		}
 
 		public static void Reset() {
@@ -67,7 +66,7 @@ namespace UnityEngine {
 			foreach (var b in to.gameObject.components.OfType<MonoBehaviour>().ToArray()) Call(b, message, other);
 		}
 
-		// Messages are found by name, private ones too; a script that throws is logged and the frame goes on.
+		// A script that throws is logged and the frame goes on.
 		static void Call(MonoBehaviour b, string message, params object[] args) {
 			try {
 				b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args);

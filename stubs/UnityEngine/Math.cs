@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, not the engine: vectors, rotations and the math the scripts call; System.Numerics does the math.
+// Stand-in for the Unity engine: vectors, rotations and math, done by System.Numerics.
 using System;
 using N = System.Numerics;
 
@@ -18,7 +18,7 @@ namespace UnityEngine {
 
 	public struct Quaternion {
 		internal N.Quaternion q;
-		Quaternion(N.Quaternion q) { this.q = q; }
+		internal Quaternion(N.Quaternion q) { this.q = q; }
 
 		public static Quaternion identity => new(N.Quaternion.Identity);
 
@@ -29,7 +29,6 @@ namespace UnityEngine {
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => new(N.Quaternion.Lerp(a.q, b.q, Mathf.Clamp(t, 0, 1)));
 
-		// The rotation whose own Z is forward and own Y lies toward up.
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) {
 			N.Vector3 z = N.Vector3.Normalize(forward), x = N.Vector3.Normalize(N.Vector3.Cross(upwards, z)), y = N.Vector3.Cross(z, x);
 			return new(N.Quaternion.CreateFromRotationMatrix(new N.Matrix4x4(x.X, x.Y, x.Z, 0, y.X, y.Y, y.Z, 0, z.X, z.Y, z.Z, 0, 0, 0, 0, 1)));
@@ -37,8 +36,6 @@ namespace UnityEngine {
 
 		internal Vector3 Apply(Vector3 v) => N.Vector3.Transform(v, q);
 		internal Vector3 Undo(Vector3 v) => N.Vector3.Transform(v, N.Quaternion.Conjugate(q));
-		internal Quaternion Then(Quaternion turn) => new(q * turn.q);
-		internal Quaternion After(Quaternion turn) => new(turn.q * q);
 	}
 
 	public static class Mathf {
@@ -47,7 +44,6 @@ namespace UnityEngine {
 
 	public static class Random {
 		static System.Random random = new();
-		// Both ends can come up.
 		public static float Range(float min, float max) => min + (max - min) * random.Next(16777217) / 16777216f;
 		public static int Range(int min, int max) => random.Next(min, max);
 	}

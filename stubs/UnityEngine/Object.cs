@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, not the engine: scene objects and components as the scripts in src/ use them.
+// Stand-in for the Unity engine: scene objects and components.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,7 @@ namespace UnityEngine {
 		public string name;
 		internal bool gone;
 
-		// As in the engine, a destroyed object compares equal to null.
+		// A destroyed object == null.
 		static bool Dead(Object o) => (object)o == null || o.gone;
 		public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : ReferenceEquals(a, b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
@@ -37,7 +37,6 @@ namespace UnityEngine {
 		public Transform transform { get; }
 		internal List<Component> components = new();
 
-		// Puts the object into the scene, its Transform first.
 		public GameObject(string name, params Component[] components) {
 			this.name = name;
 			transform = (Transform)Add(new Transform());
