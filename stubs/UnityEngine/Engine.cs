@@ -55,10 +55,10 @@ namespace UnityEngine {
 				for (int j = i + 1; j < colliders.Length; j++) {
 					var pair = (colliders[i], colliders[j]);
 					if (colliders[i].Touches(colliders[j]) == touching.Contains(pair)) continue;
-					var message = touching.Add(pair) ? "OnTriggerEnter" : "OnTriggerExit";
-					if (message == "OnTriggerExit") touching.Remove(pair);
-					Tell(colliders[i], colliders[j], message);
-					Tell(colliders[j], colliders[i], message);
+					bool entering = touching.Add(pair);
+					if (!entering) touching.Remove(pair);
+					Tell(colliders[i], colliders[j], entering ? "OnTriggerEnter" : "OnTriggerExit");
+					Tell(colliders[j], colliders[i], entering ? "OnTriggerEnter" : "OnTriggerExit");
 				}
 		}
 
