@@ -50,9 +50,11 @@ public class JobTests {
 	[Fact]
 	public void ShootWithNoMissileSpawnPointSwallowsTheErrorAndFiresBullets() {
 		var errors = new System.IO.StringWriter();
+		var stderr = System.Console.Error;
 		System.Console.SetError(errors);
 		new GameObject("Ship", new Shoot { Bullet = Engine.Prefab(Make("Bullet", 0)), BulletP = Make("BulletP", 0), MissilePrefab = Make("ICBM", 0) });
 		Run(2.1f);
+		System.Console.SetError(stderr);
 		Assert.Equal(2, Count("Bullet"));
 		Assert.Equal("", errors.ToString());
 	}
