@@ -36,7 +36,7 @@ new GameObject("Missiles", new Destor {
 	LeftTarget = Missile("ICBMselfLeft", new ICBMRangLeft { target = Marker("LeftTarget", 0, 0) }, new ICBMMoveLeft { Speed = 20 }, -10) });
 new GameObject("Background", new BackGroundMove { FollowTarget = Marker("FollowTarget", 0, 60), rate = 2, Speed = 5 }) { transform = { position = new Vector3(0, 0, 60) } };
 new GameObject("BackgroundSpawner", new BackgroundSpawner { BackGound = Engine.Prefab(new GameObject("Tile")), BackGoundP = Marker("TileP", 0, 120), rate = 1 });
-new GameObject("Scroller", new sdf { WarpTarget = Marker("WarpTarget", 0, 60), rate = 1, Speed = 5 }) { transform = { position = new Vector3(0, 0, 60) } };
+new GameObject("Scroller", new Scroller { WarpTarget = Marker("WarpTarget", 0, 60), rate = 1, Speed = 5 }) { transform = { position = new Vector3(0, 0, 60) } };
 var textures = new[] { new Texture("Dragon1"), new Texture("Dragon2"), new Texture("Dragon3") };
 new GameObject("Dragon", new Renderer(), new DragonAnimation { frames = textures, frame = 0.5f }) { transform = { position = new Vector3(20, 0, 20) } };
 

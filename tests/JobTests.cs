@@ -222,7 +222,7 @@ public class JobTests {
 
 	[Fact]
 	public void ScrollerWarpsToItsTargetAtTwoRatesThenEveryTwoRates() =>
-		SnapsAt(new GameObject("Scroller", new sdf { WarpTarget = Make("Warp", 50), rate = 1, Speed = 0.1f }), 2);
+		SnapsAt(new GameObject("Scroller", new Scroller { WarpTarget = Make("Warp", 50), rate = 1, Speed = 0.1f }), 2);
 
 	[Fact]
 	public void DragonShowsItsFramesInTurnOnItsOwnMaterial() {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class sdf : MonoBehaviour
+public class Scroller : MonoBehaviour
 {
     public GameObject WarpTarget;
 
