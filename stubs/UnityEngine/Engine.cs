@@ -42,7 +42,7 @@ namespace UnityEngine {
 		}
 
 		static void Send(string message, bool start = false) {
-			foreach (var b in objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray()) {
+			foreach (var b in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray()) {
 				if (!b.enabled || started.Contains(b) == start) continue;
 				started.Add(b);
 				Call(b, message);
